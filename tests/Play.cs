@@ -37,6 +37,13 @@ static class Play
         return printed.ToString();
     }
 
+    /// <summary>Runs frames until done holds, for ten seconds at the most.</summary>
+    public static void Until(Func<bool> done)
+    {
+        for (int i = 0; i < 600 && !done(); i++) Engine.Frame();
+        Assert.True(done());
+    }
+
     public static T Get<T>(string name)
     {
         return GameObject.Find(name).GetComponent<T>();
@@ -47,9 +54,9 @@ static class Play
         return Get<Text>(name).text;
     }
 
-    /// <summary>An enemy from the run's own spawner prefab, placed on the ground at x.</summary>
-    public static GameObject Spawn(int prefab, float x)
+    /// <summary>A clone of the run's enemy or obstacle prefab, as its spawner makes them, at x.</summary>
+    public static GameObject Spawn(string prefab, float x)
     {
-        return UnityEngine.Object.Instantiate(Get<spawner>("spawner").prefabs[prefab], new Vector3(x, -1.5f), Quaternion.identity);
+        return UnityEngine.Object.Instantiate(Engine.objects.Find(o => o.name == prefab), new Vector3(x, -1.5f), Quaternion.identity);
     }
 }
