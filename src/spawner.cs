@@ -24,8 +24,6 @@ public class spawner : MonoBehaviour
             timer = timer + 1;
             if (timer >= ogr)
             {
-                // This spawns every frame where timer is at least ogr and the reset is skipped,
-                // which happens once ogr has dropped to 100 or below.
                 Instantiate(prefabs[Random.Range(0, prefabs.Length)], gameObject.transform.position, Quaternion.identity);
             }
         }
@@ -35,7 +33,7 @@ public class spawner : MonoBehaviour
             // Above MaxSpeed the interval is halved without shrinking max_ogr. For example, 520
             // becomes 260.
             ogr = max_ogr / 2;
-            if (Time.timeScale >= 1 && timer >= ogr && ogr > 100)
+            if (Time.timeScale >= 1 && timer >= ogr)
             {
                 timer = 0;
             }
@@ -43,11 +41,11 @@ public class spawner : MonoBehaviour
         else
         {
             ogr = max_ogr;
-            if (Time.timeScale >= 1 && timer >= ogr && ogr > 100)
+            if (Time.timeScale >= 1 && timer >= ogr)
             {
                 // Each normal-speed spawn shortens the next interval by 10 frames, for example 520
                 // then 510 then 500, until it is no longer above 100.
-                ogr -= 10;
+                if (ogr > 100) ogr -= 10;
                 max_ogr = ogr;
                 timer = 0;
             }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -269,5 +271,24 @@ public class RunTests
         Assert.False(Hero.power);
         Assert.Equal("10", TextOf("stamina_text"));
         Assert.Null(GameObject.Find("uravity_power"));
+    }
+
+    [Fact]
+    public void OnceTheSpawnIntervalBottomsOutSpawnsStayThatFarApart()
+    {
+        Open("deku");
+        spawner spawn = Get<spawner>("spawner");
+        spawn.ogr = 110;
+        spawn.prefabs = new[] { spawn.prefabs[0] };
+        Do("click muscular_spawn SetActive 0");
+        var spawned = new List<int>();
+        for (int frame = 0; frame < 600; frame++)
+        {
+            int before = Engine.objects.Count(o => o.name == "enemy(Clone)");
+            Do("wait 1");
+            if (Engine.objects.Count(o => o.name == "enemy(Clone)") > before) spawned.Add(frame);
+        }
+        Assert.True(spawned.Count >= 3);
+        for (int i = 1; i < spawned.Count; i++) Assert.True(spawned[i] - spawned[i - 1] >= 100);
     }
 }
