@@ -206,7 +206,8 @@ public static class Scenes
 
         move_bg background = Obj("move_bg").AddComponent<move_bg>();
         background.plan = new[] { Sprite("bg_far", null, 0, 2), Sprite("bg_near", null, 0, 0) };
-        background.points_of_begin = new[] { Obj("bg_begin", null, 20), Obj("bg_begin", null, 20) };
-        background.points_of_end = new[] { Obj("bg_end", null, -20), Obj("bg_end", null, -20) };
+        GameObject begin = Obj("bg_begin", null, 20), end = Obj("bg_end", null, -20);
+        background.points_of_begin = new[] { begin, begin };
+        background.points_of_end = new[] { end, end };
     }
 }
