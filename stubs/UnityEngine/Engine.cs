@@ -119,15 +119,16 @@ namespace UnityEngine
             objects.Remove(go);
         }
 
-        internal static Collider2D[] Colliders()
+        /// <summary>The components of type T on the scene's active objects.</summary>
+        internal static T[] Active<T>()
         {
-            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Collider2D>()).ToArray();
+            return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
         }
 
         static void Physics()
         {
-            Collider2D[] all = Colliders();
-            foreach (Rigidbody2D body in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<Rigidbody2D>()).ToArray())
+            Collider2D[] all = Active<Collider2D>();
+            foreach (Rigidbody2D body in Active<Rigidbody2D>())
             {
                 body.velocity.y -= 9.81f * body.gravityScale * 0.02f;
                 Transform t = body.transform;

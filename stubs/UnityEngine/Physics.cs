@@ -47,7 +47,7 @@ namespace UnityEngine
     {
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask)
         {
-            return Engine.Colliders().Where(c => (layerMask >> c.gameObject.layer & 1) != 0 && c.Distance(point) <= radius).ToArray();
+            return Engine.Active<Collider2D>().Where(c => (layerMask >> c.gameObject.layer & 1) != 0 && c.Distance(point) <= radius).ToArray();
         }
     }
 
