@@ -173,10 +173,14 @@ namespace UnityEngine
             var c = new T { gameObject = this };
             if (c is Transform t)
             {
-                // A RectTransform takes the place of the plain one.
+                // A RectTransform takes the place of the plain one, in its parent and for its children.
+                Transform parent = transform.parent;
                 components.Remove(transform);
-                t.SetParent(transform.parent);
+                transform.SetParent(null);
+                t.SetParent(parent);
+                t.localPosition = transform.localPosition;
                 t.children = transform.children;
+                foreach (Transform child in t.children) child.parent = t;
                 transform = t;
             }
             components.Add(c);
