@@ -101,7 +101,7 @@ public class ii : MonoBehaviour
 	void FixedUpdate () 
 	{
 
-        if (vzlet) {
+        if (vzlet && !IsInvoking("uppp")) {
             uppp();
         }
 
@@ -124,9 +124,10 @@ public class ii : MonoBehaviour
 
         if (hp <= 0) 
 		{
-               // Pays 50 coins on each physics step until the root object r is gone.
+               // Pays 50 coins once; disabling this script stops further steps until r is gone.
                PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money", 0) + 50);
                Destroy(r);
+               enabled = false;
     }
 
 

@@ -95,8 +95,7 @@ public class RunTests
         GameObject lifted = Spawn("enemy", -4.6f);
         Do("click Player powerr", "click Player kick 0", "wait 10");
         Assert.True(lifted.transform.position.y > -1.5f);
-        Do("wait 40");
-        Assert.False(lifted);
+        Until(() => !lifted);
         Assert.Equal(50, PlayerPrefs.GetInt("money"));
 
         Start("todoroki");

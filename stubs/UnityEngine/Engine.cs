@@ -79,15 +79,15 @@ namespace UnityEngine
                     }
                 }
             }
-            foreach (GameObject go in all) Send(go, message, null);
+            foreach (GameObject go in all) Send(go, message, null, true);
         }
 
-        internal static void Send(GameObject go, string message, object arg)
+        internal static void Send(GameObject go, string message, object arg, bool enabledOnly = false)
         {
             if (!go.activeInHierarchy) return;
             foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>())
             {
-                if (m.started) Call(m, message, arg);
+                if (m.started && (m.enabled || !enabledOnly)) Call(m, message, arg);
             }
         }
 

@@ -262,10 +262,16 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool awoken, started;
+        public bool enabled = true;
 
         public void Invoke(string methodName, float time)
         {
             Engine.timers.Add((Time.time + time, this, methodName));
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.timers.Exists(t => t.target == this && t.message == methodName);
         }
 
         public void StartCoroutine(IEnumerator routine)
