@@ -9,14 +9,14 @@ public class text_on_screen : MonoBehaviour {
     /// Life_Time is counted in frames, so a message lasts about 61 frames.
     /// </summary>
     private float life_Time = 60;
-    GUIStyle texxt = new GUIStyle();
+    GUIStyle style = new GUIStyle();
 
 
 	void Start ()
     {
-        texxt.fontSize = 48;
-        texxt.wordWrap = true;
-        texxt.alignment = TextAnchor.MiddleCenter; 
+        style.fontSize = 48;
+        style.wordWrap = true;
+        style.alignment = TextAnchor.MiddleCenter; 
     }
 
 
@@ -38,7 +38,7 @@ public class text_on_screen : MonoBehaviour {
 	void Update () {
         // Alpha fades linearly from 1 to 0 over life_Time frames. For example, at frame 30 it is
         // (60-30)/60 = 0.5.
-        texxt.normal.textColor = new Color(c.r, c.g, c.b, ((life_Time - timer) / life_Time));
+        style.normal.textColor = new Color(c.r, c.g, c.b, ((life_Time - timer) / life_Time));
         if (timer <= life_Time)
             timer += 1;
         else
@@ -54,11 +54,11 @@ public class text_on_screen : MonoBehaviour {
         // and any other value shows nothing.
         if (PlayerPrefs.GetInt("language_of game", 1) == 1)
         {
-            GUI.Box(new Rect(0, Screen.height / 2 - 50, Screen.width, 100), text_rus, texxt);
+            GUI.Box(new Rect(0, Screen.height / 2 - 50, Screen.width, 100), text_rus, style);
         }
         if (PlayerPrefs.GetInt("language_of game", 1) == 2)
         {
-            GUI.Box(new Rect(0, Screen.height / 2 - 50, Screen.width, 100), text_eng, texxt);
+            GUI.Box(new Rect(0, Screen.height / 2 - 50, Screen.width, 100), text_eng, style);
         }
 
     }
